@@ -1343,6 +1343,7 @@ namespace prisatra
                 temp += "`couponsTotal` double(15,2) NOT NULL DEFAULT '0.00',";
                 temp += "`Orderdate` datetime DEFAULT NULL,";
                 temp += "`Assigndate` timestamp NOT NULL DEFAULT CURRENT_TIMESTAMP, ";
+                temp += "`Address` varchar(300) default NULL,";
                 temp += "PRIMARY KEY (`OrderID`), ";
                 temp += "KEY `OrderID` (`OrderID`) ";
                 temp += ") ENGINE=InnoDB DEFAULT CHARSET=utf8;";
@@ -1436,7 +1437,11 @@ namespace prisatra
 
                 ErrMess = "";
 
-                return html.ReadToEnd();
+                string page = html.ReadToEnd();
+
+                httpRes.Close();
+
+                return page;
             }
 
             catch (Exception e)

@@ -99,7 +99,7 @@ namespace prisatra
 			// the group box. For example, a height of 571 with 18 staff gives 571/6 - 10 = 85 px.
 			int height=95;
 			if (dv.Count>15)
-				height=Convert.ToInt32(gbEmployee.Height / (dv.Count / 3))-10;
+				height=Convert.ToInt32(gbEmployee.Height / ((dv.Count + 2) / 3))-10;
 
 
 			DataRowView row = dv[i];
@@ -242,6 +242,20 @@ namespace prisatra
 
 		private void setlang()
 		{
+			if (CNN.ChineseLanguage)
+			{
+				gbEmployee.Text = "员工列表";
+				PalOrderList.Text = "订单列表 ( 点击分配 )";
+				PalOrderList2.Text = "订单列表 ( 点击取消分配 )";
+				label1.Text = "送餐员 :";
+				if (WaiterID == -1 || WaiterID == -2) lbWaiterName.Text = "请选择送餐员 !";
+				button1.Text = "打印分配单";
+				btClose.Text = "关闭";
+				btnPrevPage.Text = "上页";
+				btPrevPage.Text = "上页";
+				bnNextPage.Text = "下页";
+				btNextPage.Text = "下页";
+			}
 		}
 		private string filter() 
 		{
@@ -298,7 +312,7 @@ namespace prisatra
 			int count=sourceTable.Length;
 			// This check runs before endIndex is clamped, so Next is enabled only when orders
 			// remain beyond this page.
-			if(count > TotalPerPage && count> endIndex)
+			if(count > endIndex + 1)
 			{
 				bnNextPage.Enabled=true;
 			}
@@ -392,7 +406,7 @@ namespace prisatra
 			int startIndex= (pagenum - 1) * TotalPerPage;
 			int endIndex = pagenum * TotalPerPage - 1;
 			int count=sourceTable.Length;
-			if(count > TotalPerPage && count> endIndex)
+			if(count > endIndex + 1)
 			{
 				btNextPage.Enabled=true;
 			}
@@ -569,13 +583,12 @@ namespace prisatra
 			// The report is built and printed only when CNN.DeliveryAssign is set.
 			if (CNN.DeliveryAssign)
 			{
-				// The report window runs from midnight to midnight, not from 06:00 like the
-				// on-screen lists. An order placed between 00:00 and 06:00 can therefore show in
-				// the list but fall on the next day's report.
-				string DBDay1 = strDay + " 00:00:00";
+				// The report window is the business day from 06:00 to 06:00, like the on-screen
+				// lists, so an order placed between 00:00 and 06:00 stays with the previous day.
+				string DBDay1 = strDay + " 06:00:00";
 				DateTime dt = Convert.ToDateTime(strDay);
 				dt=dt.AddDays(1);
-				string DBDay2 = dt.ToString("yyyy-MM-dd")+ " 00:00:00";
+				string DBDay2 = dt.ToString("yyyy-MM-dd")+ " 06:00:00";
 				DBDay1 = DBDay1.Replace("/", "-");
 				DBDay2 = DBDay2.Replace("/", "-");
 				int i;

@@ -1,0 +1,65 @@
+using System;
+using System.Windows.Forms;
+using Xunit;
+
+namespace prisatra.Tests
+{
+    public class NewMenuTests : IDisposable
+    {
+        newMenu form;
+
+        public NewMenuTests()
+        {
+            CNN.getsettinginfo();
+        }
+
+        public void Dispose()
+        {
+            form.Dispose();
+        }
+
+        // Opens the dialog as `start.sh newmenu <section> <categories>` does, types a dish and clicks Add.
+        string Add(string categories, string dish)
+        {
+            form = new newMenu("Dinner", categories);
+            form.Show();
+            Ui.Field<TextBox>(form, "textBox7").Text = dish;
+            Ui.Field<TextBox>(form, "textBox8").Text = "6.75";
+            Ui.Field<Button>(form, "button5").PerformClick();
+            return Ui.Field<Label>(form, "lbMessage").Text;
+        }
+
+        [Fact]
+        public void AddedDishIsHeldByTheSite()
+        {
+            Assert.Equal("Add Sucess!", Add("11 Soup", "Egg Drop Soup"));
+
+            // The site numbers new dishes one after another, so the dialog's dish is just before this one.
+            int next = int.Parse(CNN.AddMenu("11", "Probe", "0", "1", ".", "", "", "", "", ".", "1", ""));
+            Assert.Equal("1", CNN.SetMenu2("update", (next - 1).ToString(), "Egg Drop Soup", "0", "7.00", ".", "", "", "", "", ".", "1", ""));
+        }
+
+        [Fact]
+        public void UnknownCategoryFails()
+        {
+            Assert.Equal("Add Fail!", Add("99 Nothing", "Ghost Dish"));
+        }
+
+        [Fact]
+        public void LabelFlagIsShownAndSent()
+        {
+            CNN.IsPrintLabel = true;
+            Assert.Equal("Add Sucess!", Add("12 Noodles", "Labelled Noodles"));
+            Assert.True(Ui.Field<CheckBox>(form, "chPrtLabel").Visible);
+        }
+
+        [Fact]
+        public void ChineseLanguageGivesChineseLabels()
+        {
+            CNN.ChineseLanguage = true;
+            Assert.Equal("加菜失败!", Add("99", "Ghost Dish"));
+            Assert.Equal("餐部：", Ui.Field<Label>(form, "label3").Text);
+            Assert.Equal("增加", Ui.Field<Button>(form, "button5").Text);
+        }
+    }
+}
