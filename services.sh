@@ -8,7 +8,7 @@ pkgs="mono-devel libmono-system-windows-forms4.0-cil libmono-system-web4.0-cil l
       mariadb-server cups printer-driver-cups-pdf poppler-utils"
 missing=""
 for p in $pkgs; do
-    dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"
+    dpkg-query -W -f='${Status}' "$p" 2>/dev/null | grep -q "ok installed" || missing="$missing $p"
 done
 if [ -n "$missing" ]; then
     apt-get update -qq
