@@ -27,7 +27,7 @@ if ! pgrep -x cupsd >/dev/null; then
     service cups start
 fi
 for i in $(seq 20); do lpstat -r | grep -q "is running" && break; sleep 0.5; done
-if ! lpstat -p Package >/dev/null 2>&1; then
+if ! lpstat -p Package 2>/dev/null | grep -q enabled; then
     lpadmin -p Package -E -v cups-pdf:/ -m lsb/usr/cups-pdf/CUPS-PDF_noopt.ppd
 fi
 
