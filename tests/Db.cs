@@ -7,11 +7,9 @@ namespace prisatra.Tests
     // Test rows go into MariaDB through parameterized SQL on the program's own connection string.
     static class Db
     {
-        public const string ConnStr = "server=localhost;user id=posdata; password=YOUR_PASSWORD; database=posdata; pooling=false";
-
         public static void Run(string sql, params object[] nameValues)
         {
-            using (MySqlConnection conn = new MySqlConnection(ConnStr))
+            using (MySqlConnection conn = new MySqlConnection(CNN.connStr))
             {
                 conn.Open();
                 MySqlCommand cmd = new MySqlCommand(sql, conn);
@@ -26,7 +24,7 @@ namespace prisatra.Tests
         public static List<string> Column(string sql, string column)
         {
             List<string> values = new List<string>();
-            using (MySqlConnection conn = new MySqlConnection(ConnStr))
+            using (MySqlConnection conn = new MySqlConnection(CNN.connStr))
             {
                 conn.Open();
                 MySqlDataReader reader = new MySqlCommand(sql, conn).ExecuteReader();

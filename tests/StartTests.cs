@@ -1,6 +1,3 @@
-using System.Data;
-using System.Linq;
-using MySql.Data.MySqlClient;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
