@@ -1318,57 +1318,67 @@ namespace prisatra
         {
             IDbConnection conn = InitDB(connStr);
 
-            loadEMtable(ref conn);
-
-            string temp = "Show Tables";
-
-            DataTable tabs = GetStructionInfo(temp, ref conn);
-
-            DataRow[] drs = tabs.Select("name='cedeliveryassign'");
-            if (drs.Length == 0)
+            // A failure here was already shown by InitDB or TableFill; the connection is still
+            // closed and the remaining settings are still read.
+            try
             {
-                temp = "";
-                temp += "CREATE TABLE  `cedeliveryassign` (";
-                temp += "`OrderID` int(10) NOT NULL DEFAULT '0',";
-                temp += "`TodaysID` int(10) NOT NULL DEFAULT '0',";
-                temp += "`WaiterID` int(10) NOT NULL DEFAULT '0',";
-                temp += "`PaymentMethod` varchar(50) NOT NULL DEFAULT '',";
-                temp += "`Amount` double(15,2) NOT NULL DEFAULT '0.00',";
-                temp += "`Subtotal` double(15,2) NOT NULL DEFAULT '0.00',";
-                temp += "`Tax` double(15,2) NOT NULL DEFAULT '0.00',";
-                temp += "`dcharge` double(15,2) NOT NULL DEFAULT '0.00',";
-                temp += "`cctcharge` double(15,2) NOT NULL DEFAULT '0.00',";
-                temp += "`tips` double(15,2) NOT NULL DEFAULT '0.00',";
-                temp += "`Promotion` double(15,2) NOT NULL DEFAULT '0.00',";
-                temp += "`couponsTotal` double(15,2) NOT NULL DEFAULT '0.00',";
-                temp += "`Orderdate` datetime DEFAULT NULL,";
-                temp += "`Assigndate` timestamp NOT NULL DEFAULT CURRENT_TIMESTAMP, ";
-                temp += "`Address` varchar(300) default NULL,";
-                temp += "PRIMARY KEY (`OrderID`), ";
-                temp += "KEY `OrderID` (`OrderID`) ";
-                temp += ") ENGINE=InnoDB DEFAULT CHARSET=utf8;";
-                UpdateDB(conn, temp, null);
-            }
-            else
-            {
+                loadEMtable(ref conn);
 
-                temp = "show columns from  cedeliveryassign";
+                string temp = "Show Tables";
 
-                DataTable pcols = TableFill(conn, temp, null);
+                DataTable tabs = GetStructionInfo(temp, ref conn);
 
-                DataRow[] drs1 = pcols.Select("Field='address'");
-
-
-                if (drs1.Length == 0)
+                DataRow[] drs = tabs.Select("name='cedeliveryassign'");
+                if (drs.Length == 0)
                 {
-                    temp = "ALTER TABLE cedeliveryassign ADD COLUMN Address varchar(300) default NULL";
+                    temp = "";
+                    temp += "CREATE TABLE  `cedeliveryassign` (";
+                    temp += "`OrderID` int(10) NOT NULL DEFAULT '0',";
+                    temp += "`TodaysID` int(10) NOT NULL DEFAULT '0',";
+                    temp += "`WaiterID` int(10) NOT NULL DEFAULT '0',";
+                    temp += "`PaymentMethod` varchar(50) NOT NULL DEFAULT '',";
+                    temp += "`Amount` double(15,2) NOT NULL DEFAULT '0.00',";
+                    temp += "`Subtotal` double(15,2) NOT NULL DEFAULT '0.00',";
+                    temp += "`Tax` double(15,2) NOT NULL DEFAULT '0.00',";
+                    temp += "`dcharge` double(15,2) NOT NULL DEFAULT '0.00',";
+                    temp += "`cctcharge` double(15,2) NOT NULL DEFAULT '0.00',";
+                    temp += "`tips` double(15,2) NOT NULL DEFAULT '0.00',";
+                    temp += "`Promotion` double(15,2) NOT NULL DEFAULT '0.00',";
+                    temp += "`couponsTotal` double(15,2) NOT NULL DEFAULT '0.00',";
+                    temp += "`Orderdate` datetime DEFAULT NULL,";
+                    temp += "`Assigndate` timestamp NOT NULL DEFAULT CURRENT_TIMESTAMP, ";
+                    temp += "`Address` varchar(300) default NULL,";
+                    temp += "PRIMARY KEY (`OrderID`), ";
+                    temp += "KEY `OrderID` (`OrderID`) ";
+                    temp += ") ENGINE=InnoDB DEFAULT CHARSET=utf8;";
                     UpdateDB(conn, temp, null);
                 }
+                else
+                {
+
+                    temp = "show columns from  cedeliveryassign";
+
+                    DataTable pcols = TableFill(conn, temp, null);
+
+                    DataRow[] drs1 = pcols.Select("Field='address'");
+
+
+                    if (drs1.Length == 0)
+                    {
+                        temp = "ALTER TABLE cedeliveryassign ADD COLUMN Address varchar(300) default NULL";
+                        UpdateDB(conn, temp, null);
+                    }
+                }
+
+                loadAssigntable(ref conn);
             }
-
-            loadAssigntable(ref conn);
-
-            conn.Close();
+            catch (Exception e)
+            {
+            }
+            finally
+            {
+                conn.Close();
+            }
         }
 
         public static bool FindAndKillProcess(string name)
@@ -1615,7 +1625,7 @@ namespace prisatra
         {
             try
             {
-                string str = GetPageSource(website + subdir + "/setmenu.php?name=" + Restaurant + "&op=" + op + "&id=" + id + "&menuname=" + menuname + "&sort=" + sort + "&price=" + price);
+                string str = GetPageSource(website + subdir + "/setmenu.php?name=" + Restaurant + "&op=" + op + "&id=" + id + "&menuname=" + Uri.EscapeDataString(menuname) + "&sort=" + sort + "&price=" + price);
 
                 if (str.Substring(0, 15) == "orders1.example")
                 {
@@ -1638,9 +1648,9 @@ namespace prisatra
         {
             try
             {
-                string str = GetPageSource(website + subdir + "/setmenu2.php?name=" + Restaurant + "&op=" + op + "&id=" + id + "&menuname=" + menuname + "&sort=" + sort + "&price=" + price
-                    + "&model=" + model + "&url=" + url + "&cname=" + cname + "&scname=" + scname + "&sename=" + sename
-                    + "&status=" + status + "&ishot=" + ishot + "&description=" + description);
+                string str = GetPageSource(website + subdir + "/setmenu2.php?name=" + Restaurant + "&op=" + op + "&id=" + id + "&menuname=" + Uri.EscapeDataString(menuname) + "&sort=" + sort + "&price=" + price
+                    + "&model=" + Uri.EscapeDataString(model) + "&url=" + Uri.EscapeDataString(url) + "&cname=" + Uri.EscapeDataString(cname) + "&scname=" + Uri.EscapeDataString(scname) + "&sename=" + Uri.EscapeDataString(sename)
+                    + "&status=" + status + "&ishot=" + ishot + "&description=" + Uri.EscapeDataString(description));
 
                 if (str.Substring(0, 15) == "orders1.example")
                 {
@@ -1665,11 +1675,11 @@ namespace prisatra
             try
             {
                 string str = GetPageSource(website + subdir + "/setmenu2.php?name=" + Restaurant + "&op="
-                                               + op + "&id=" + id + "&menuname=" + menuname + "&sort=" + sort + "&price=" + price
-                    + "&model=" + model + "&url=" + url + "&cname=" + cname + "&scname=" + scname + "&sename=" + sename
+                                               + op + "&id=" + id + "&menuname=" + Uri.EscapeDataString(menuname) + "&sort=" + sort + "&price=" + price
+                    + "&model=" + Uri.EscapeDataString(model) + "&url=" + Uri.EscapeDataString(url) + "&cname=" + Uri.EscapeDataString(cname) + "&scname=" + Uri.EscapeDataString(scname) + "&sename=" + Uri.EscapeDataString(sename)
                     + "&status=" + status + "&ishot=" + ishot
                     + "&isLabel=" + isLabel
-                    + "&description=" + description);
+                    + "&description=" + Uri.EscapeDataString(description));
 
                 if (str.Substring(0, 15) == "orders1.example")
                 {
@@ -1693,9 +1703,9 @@ namespace prisatra
         {
             try
             {
-                string str = GetPageSource(website + subdir + "/addmenu.php?name=" + Restaurant + "&caid=" + CaId + "&menuname=" + menuname + "&sort=" + sort + "&price=" + price
-                    + "&model=" + model + "&url=" + url + "&cname=" + cname + "&scname=" + scname + "&sename=" + sename
-                    + "&status=" + status + "&ishot=" + ishot + "&description=" + description);
+                string str = GetPageSource(website + subdir + "/addmenu.php?name=" + Restaurant + "&caid=" + CaId + "&menuname=" + Uri.EscapeDataString(menuname) + "&sort=" + sort + "&price=" + price
+                    + "&model=" + Uri.EscapeDataString(model) + "&url=" + Uri.EscapeDataString(url) + "&cname=" + Uri.EscapeDataString(cname) + "&scname=" + Uri.EscapeDataString(scname) + "&sename=" + Uri.EscapeDataString(sename)
+                    + "&status=" + status + "&ishot=" + ishot + "&description=" + Uri.EscapeDataString(description));
 
                 if (str.Substring(0, 15) == "orders1.example")
                 {
@@ -1718,11 +1728,11 @@ namespace prisatra
         {
             try
             {
-                string str = GetPageSource(website + subdir + "/addmenu.php?name=" + Restaurant + "&caid=" + CaId + "&menuname=" + menuname + "&sort=" + sort + "&price=" + price
-                    + "&model=" + model + "&url=" + url + "&cname=" + cname + "&scname=" + scname + "&sename=" + sename
+                string str = GetPageSource(website + subdir + "/addmenu.php?name=" + Restaurant + "&caid=" + CaId + "&menuname=" + Uri.EscapeDataString(menuname) + "&sort=" + sort + "&price=" + price
+                    + "&model=" + Uri.EscapeDataString(model) + "&url=" + Uri.EscapeDataString(url) + "&cname=" + Uri.EscapeDataString(cname) + "&scname=" + Uri.EscapeDataString(scname) + "&sename=" + Uri.EscapeDataString(sename)
                     + "&status=" + status + "&ishot=" + ishot
                     + "&isLabel=" + isLabel
-                    + "&description=" + description);
+                    + "&description=" + Uri.EscapeDataString(description));
 
                 if (str.Substring(0, 15) == "orders1.example")
                 {
@@ -1832,7 +1842,7 @@ namespace prisatra
 
                         delivery_up = XmlClass.getNodeValue("delivery_up", myxml);
 
-                        FuelCharge = System.Convert.ToDouble(XmlClass.getNodeValue("fuel_charge", myxml));
+                        double.TryParse(XmlClass.getNodeValue("fuel_charge", myxml), out FuelCharge);
 
                         delivery_zip_code = XmlClass.getNodeValue("delivery_zip_code", myxml);
 
@@ -1872,7 +1882,7 @@ namespace prisatra
         {
             try
             {
-                string str = GetPageSource(website + subdir + "/setinfo.php?name=" + Restaurant + "&showname=" + ShowName + "&address=" + Address + "&tel=" + Tel + "&lunch_time_on=" + lunch_time_on + "&lunch_time_off=" + lunch_time_off + "&delivery_up=" + delivery_up + "&delivery_zip_code=" + delivery_zip_code + "&delivery_distance=" + delivery_distance + "&Time_Zone_Dec=" + Time_Zone_Dec + "&print_menu=" + print_menu + "&View_On_Close=" + View_On_Close + "&SeparateNoForEachType=" + SeparateNoForEachType + "&FuelCharge=" + FuelCharge);
+                string str = GetPageSource(website + subdir + "/setinfo.php?name=" + Restaurant + "&showname=" + Uri.EscapeDataString(ShowName) + "&address=" + Uri.EscapeDataString(Address) + "&tel=" + Uri.EscapeDataString(Tel) + "&lunch_time_on=" + lunch_time_on + "&lunch_time_off=" + lunch_time_off + "&delivery_up=" + delivery_up + "&delivery_zip_code=" + delivery_zip_code + "&delivery_distance=" + delivery_distance + "&Time_Zone_Dec=" + Time_Zone_Dec + "&print_menu=" + print_menu + "&View_On_Close=" + View_On_Close + "&SeparateNoForEachType=" + SeparateNoForEachType + "&FuelCharge=" + FuelCharge);
 
                 if (str.Substring(0, 15) == "orders1.example")
                 {
@@ -2548,6 +2558,9 @@ namespace prisatra
 
                 StreamReader inStreamReader = new StreamReader(inStream);
                 pageinfo = inStreamReader.ReadToEnd();
+
+                inStreamReader.Close();
+                serverConn.Close();
             }
             catch (Exception ee)
             {

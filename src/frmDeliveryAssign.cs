@@ -37,6 +37,7 @@ namespace prisatra
 		protected System.Windows.Forms.Button bnNextPage;
 		protected System.Windows.Forms.Button  btnPrevPage;
 		private System.Drawing.Font WaiterFont=new Font("Arial",12,FontStyle.Regular,GraphicsUnit.Point);
+		private System.Drawing.Font OrderFont=new Font("Arial",9.5f,FontStyle.Regular,GraphicsUnit.Point);
 		protected System.Windows.Forms.Button btNextPage;
 		protected System.Windows.Forms.Button  btPrevPage;
 		public System.Windows.Forms.GroupBox PalOrderList2;
@@ -73,6 +74,7 @@ namespace prisatra
 				lbWaiterName.Text=em["fname"].ToString()+" "+em["lname"].ToString();
 			}
 
+			PageNum2=1;
 			ShowButt2(PageNum2);
 
 		}
@@ -292,6 +294,7 @@ namespace prisatra
 		{
 			// With no orders for the day, the panel is emptied and the paging buttons are left as
 			// they were.
+			while (PalOrderList.Controls.Count > 0) PalOrderList.Controls[0].Dispose();
 			if (orderTable.Rows.Count == 0) { PalOrderList.Controls.Clear(); return; }
 
 			DataRow[] sourceTable = orderTable.Select(" waiterID = -1 ");
@@ -372,7 +375,7 @@ namespace prisatra
 				mybuton.FlatStyle=FlatStyle.Flat;
 				mybuton.TabIndex=index;
 				mybuton.BackColor=finishedcolor;
-				mybuton.Font=new Font("Arial",9.5f,FontStyle.Regular,GraphicsUnit.Point);
+				mybuton.Font=OrderFont;
 				PalOrderList.Controls.Add(mybuton);
 
 				// Tapping an unassigned order assigns it to the selected driver.
@@ -430,6 +433,7 @@ namespace prisatra
 			}
 
 			int index = 0;
+			while (PalOrderList2.Controls.Count > 0) PalOrderList2.Controls[0].Dispose();
 			PalOrderList2.Controls.Clear();
 			for (int j = startIndex; j <= endIndex; j++)
 			{
@@ -462,7 +466,7 @@ namespace prisatra
 				mybuton.FlatStyle=FlatStyle.Flat;
 				mybuton.TabIndex=index;
 				mybuton.BackColor=finishedcolor;
-				mybuton.Font=new Font("Arial",9.5f,FontStyle.Regular,GraphicsUnit.Point);
+				mybuton.Font=OrderFont;
 				PalOrderList2.Controls.Add(mybuton);
 				// Tapping an assigned order sends it back to the unassigned list by passing -1.
 				mybuton.Click += new System.EventHandler(Mybuton3_click);
@@ -682,7 +686,9 @@ namespace prisatra
 		{
 			
 			// Fonts are rebuilt on every print so a change to CNN.PrintFontSize takes effect
-			// without reopening the form.
+			// without reopening the form. The previous fonts are disposed first.
+			menuFont.Dispose();
+			menuattribFont.Dispose();
 			menuFont=CNN.menuFont();
 			menuattribFont=CNN.menuattribFont();
 			setPrintFont();
@@ -724,6 +730,11 @@ namespace prisatra
 
 		private void setPrintFont()
 		{
+			PrintDocument1_PrintPage_1_cufntB.Dispose();
+			PrintDocument1_PrintPage_1_adfont.Dispose();
+			PrintDocument1_PrintPage_1_titlefont.Dispose();
+			PrintDocument1_PrintPage_1_titleheadfont.Dispose();
+			PrintDocument1_PrintPage_1_cufnt.Dispose();
 
 			PrintDocument1_PrintPage_1_cufntB=new System.Drawing.Font("GulimChe",CNN.PrintFontSize -2,System.Drawing.FontStyle.Bold);
 			PrintDocument1_PrintPage_1_adfont=new System.Drawing.Font("GulimChe",CNN.PrintFontSize,System.Drawing.FontStyle.Regular);

@@ -1,4 +1,8 @@
 using System;
+using System.Collections.Specialized;
+using System.Net;
+using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -37,6 +41,32 @@ namespace prisatra.Tests
             // The site numbers new dishes one after another, so the dialog's dish is just before this one.
             int next = int.Parse(CNN.AddMenu("11", "Probe", "0", "1", ".", "", "", "", "", ".", "1", ""));
             Assert.Equal("1", CNN.SetMenu2("update", (next - 1).ToString(), "Egg Drop Soup", "0", "7.00", ".", "", "", "", "", ".", "1", ""));
+        }
+
+        [Fact]
+        public void DishTextReachesTheSiteWhole()
+        {
+            // A site on another local port records the query that the dialog sends.
+            HttpListener site = new HttpListener();
+            site.Prefixes.Add("http://127.0.0.1:8766/");
+            site.Start();
+            NameValueCollection sent = null;
+            Thread answer = new Thread(() =>
+            {
+                HttpListenerContext call = site.GetContext();
+                sent = call.Request.QueryString;
+                byte[] body = Encoding.UTF8.GetBytes("orders1.example7");
+                call.Response.OutputStream.Write(body, 0, body.Length);
+                call.Response.Close();
+            });
+            answer.Start();
+            CNN.website = "http://127.0.0.1:8766";
+
+            Assert.Equal("Add Sucess!", Add("11 Soup", "Combo #2 + Roll"));
+            answer.Join();
+            site.Stop();
+            Assert.Equal("Combo #2 + Roll", sent["menuname"]);
+            Assert.Equal("6.75", sent["price"]);
         }
 
         [Fact]

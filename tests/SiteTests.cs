@@ -68,6 +68,7 @@ namespace prisatra.Tests
         {
             CNN.getinfo();
             Assert.Equal("Demo Kitchen", CNN.ShowName);
+            CNN.Address = "12 Main St #4 & 6";
             CNN.Tel = "555-0199";
             CNN.FuelCharge = 2.5;
             CNN.FreeDishPara = "40";
@@ -78,6 +79,7 @@ namespace prisatra.Tests
             CNN.FuelCharge = 0;
             CNN.FreeDishPara = "";
             CNN.getinfo();
+            Assert.Equal("12 Main St #4 & 6", CNN.Address);
             Assert.Equal("555-0199", CNN.Tel);
             Assert.Equal(2.5, CNN.FuelCharge);
             Assert.Equal("40", CNN.FreeDishPara);
