@@ -1318,8 +1318,8 @@ namespace prisatra
         {
             IDbConnection conn = InitDB(connStr);
 
-            // A failure here was already shown by InitDB or TableFill; the connection is still
-            // closed and the remaining settings are still read.
+            // Each failure here has already shown its message; the connection is still closed
+            // and the remaining settings are still read.
             try
             {
                 loadEMtable(ref conn);

@@ -295,7 +295,7 @@ namespace prisatra
 			// With no orders for the day, the panel is emptied and the paging buttons are left as
 			// they were.
 			while (PalOrderList.Controls.Count > 0) PalOrderList.Controls[0].Dispose();
-			if (orderTable.Rows.Count == 0) { PalOrderList.Controls.Clear(); return; }
+			if (orderTable.Rows.Count == 0) { return; }
 
 			DataRow[] sourceTable = orderTable.Select(" waiterID = -1 ");
 			int btWidth=138;
@@ -341,7 +341,6 @@ namespace prisatra
 			}
 
 			int index = 0;
-			PalOrderList.Controls.Clear();
 			for (int j = startIndex; j <= endIndex; j++)
 			{
 				int left = 7 + (index%widthcount)*(btWidth+dis);
@@ -434,7 +433,6 @@ namespace prisatra
 
 			int index = 0;
 			while (PalOrderList2.Controls.Count > 0) PalOrderList2.Controls[0].Dispose();
-			PalOrderList2.Controls.Clear();
 			for (int j = startIndex; j <= endIndex; j++)
 			{
 				int left = 7 + (index%widthcount)*(btWidth+dis);
