@@ -218,7 +218,7 @@ namespace prisatra
 
 			
 			// Orders must be loaded before ShowButt, which reads orderTable.
-			showembun(genstr());
+			showembun(staffFilter());
 			initdatabase();
 			ShowButt(PageNum);
 
@@ -227,7 +227,7 @@ namespace prisatra
 			if(CNN.TestInvoice) listBox1.Visible=true;
 		}
 
-		private string genstr() 
+		private string staffFilter() 
 		{
 		
 			string a;
@@ -355,17 +355,17 @@ namespace prisatra
 				string waiterName= string.Empty;
 				if (WaiterID == 0 || WaiterID == -1 || WaiterID == -2) waiterName="(No Assign)";
 
-                string driver = row["PaymentMethod"].ToString() + "\r\n(dcharge:" + string.Format("{0:$0.00}", Convert.ToDouble(row["dcharge"])) + ")";
+                string payment = row["PaymentMethod"].ToString() + "\r\n(dcharge:" + string.Format("{0:$0.00}", Convert.ToDouble(row["dcharge"])) + ")";
 				double Amount=Convert.ToDouble(row["Amount"]);
 				string strtime=Convert.ToDateTime(row["orderdate"]).ToShortTimeString(); 
 				string address = row["Address"].ToString().Trim() + "\r\n";  
 				if(CNN.DeliveryAssignListAddress==false) {address="";}
-				string str = strtime + "[" + TodayID + "] " + string.Format("{0:$0.00}", Amount) + "\r\n" + driver + "\r\n" + address+waiterName;
-				if(CNN.DeliveryAssignNoListAmount==true) {str = strtime + "[" + TodayID + "] " + driver + "\r\n" + address+waiterName;}
+				string str = strtime + "[" + TodayID + "] " + string.Format("{0:$0.00}", Amount) + "\r\n" + payment + "\r\n" + address+waiterName;
+				if(CNN.DeliveryAssignNoListAmount==true) {str = strtime + "[" + TodayID + "] " + payment + "\r\n" + address+waiterName;}
 
-				driver=string.Empty;
+				payment=string.Empty;
 				Button mybuton = new Button();
-				// The button name carries the OrderID, and Mybuton2_click parses it back with
+				// The button name carries the OrderID, and AssignOrder_click parses it back with
 				// int.Parse.
 				mybuton.Name = OrderID.ToString();
                 mybuton.Text = str;
@@ -378,7 +378,7 @@ namespace prisatra
 				PalOrderList.Controls.Add(mybuton);
 
 				// Tapping an unassigned order assigns it to the selected driver.
-				mybuton.Click += new System.EventHandler(Mybuton2_click);
+				mybuton.Click += new System.EventHandler(AssignOrder_click);
 
 
 				index = index + 1;
@@ -446,16 +446,16 @@ namespace prisatra
 				string waiterName= string.Empty;
 				if (WaiterID == 0 || WaiterID == -1 || WaiterID == -2) waiterName="(No Assign)";
 
-                string driver = row["PaymentMethod"].ToString() + "\r\n(dcharge:" + string.Format("{0:$0.00}", Convert.ToDouble(row["dcharge"])) + ")";
+                string payment = row["PaymentMethod"].ToString() + "\r\n(dcharge:" + string.Format("{0:$0.00}", Convert.ToDouble(row["dcharge"])) + ")";
 				
 				double Amount=Convert.ToDouble(row["Amount"]);
 				string strtime=Convert.ToDateTime(row["orderdate"]).ToShortTimeString(); 
 				string address = row["address"].ToString().Trim() + "\r\n";  
 				if(CNN.DeliveryAssignListAddress==false) {address="";}
-				string str = strtime + "[" + TodayID + "] " + string.Format("{0:$0.00}", Amount) + "\r\n" + driver + "\r\n" + address+waiterName;
-				if(CNN.DeliveryAssignNoListAmount==true) {str = strtime+ "[" + TodayID + "] "+ driver + "\r\n" + address+waiterName;}
+				string str = strtime + "[" + TodayID + "] " + string.Format("{0:$0.00}", Amount) + "\r\n" + payment + "\r\n" + address+waiterName;
+				if(CNN.DeliveryAssignNoListAmount==true) {str = strtime+ "[" + TodayID + "] "+ payment + "\r\n" + address+waiterName;}
 
-				driver=string.Empty;
+				payment=string.Empty;
 				Button mybuton = new Button();
 				mybuton.Name = OrderID.ToString();
 				mybuton.Text= str;
@@ -467,12 +467,12 @@ namespace prisatra
 				mybuton.Font=OrderFont;
 				PalOrderList2.Controls.Add(mybuton);
 				// Tapping an assigned order sends it back to the unassigned list by passing -1.
-				mybuton.Click += new System.EventHandler(Mybuton3_click);
+				mybuton.Click += new System.EventHandler(UnassignOrder_click);
 				index = index + 1;
 				
 			}
 		}
-		void Mybuton2_click(object sender, EventArgs e)
+		void AssignOrder_click(object sender, EventArgs e)
 		{
 			if (WaiterID != -1 && WaiterID != -2)
 			{
@@ -486,7 +486,7 @@ namespace prisatra
 			}
 
 		}
-		void Mybuton3_click(object sender, EventArgs e)
+		void UnassignOrder_click(object sender, EventArgs e)
 		{
 			int orderid = int.Parse(((Button)sender).Name);			
 			modify(orderid, -1);
@@ -708,37 +708,37 @@ namespace prisatra
 				{
 					// Each entry's height is the font line height times the number of lines
 					// CNN.strLinenum counts, so wrapped text pushes later lines down.
-					float ff = PrintDocument1_PrintPage_1_adfont.GetHeight(g) * CNN.strLinenum(prnstr);
+					float ff = adfont.GetHeight(g) * CNN.strLinenum(prnstr);
 					printA = new System.Drawing.RectangleF(0, ypos, CNN.intPrintAreaWidth, ypos + ff);
-					g.DrawString(prnstr, PrintDocument1_PrintPage_1_adfont, System.Drawing.Brushes.Black, printA, PrintDocument1_PrintPage_1_fmt);
+					g.DrawString(prnstr, adfont, System.Drawing.Brushes.Black, printA, fmt);
 					ypos += ff;
 				}
 			}
 		}
 
-		private static System.Drawing.Font PrintDocument1_PrintPage_1_cufntB=new System.Drawing.Font("GulimChe",12f,System.Drawing.FontStyle.Bold);
-		private static System.Drawing.Font PrintDocument1_PrintPage_1_adfont=new System.Drawing.Font("GulimChe",14f,System.Drawing.FontStyle.Regular);
-		private static System.Drawing.Font PrintDocument1_PrintPage_1_titlefont=new System.Drawing.Font("GulimChe",14f,System.Drawing.FontStyle.Bold);
-		private static System.Drawing.Font PrintDocument1_PrintPage_1_titleheadfont=new System.Drawing.Font("Tw Cen MT",14f,System.Drawing.FontStyle.Bold);
-		private static System.Drawing.Font PrintDocument1_PrintPage_1_cufnt=new System.Drawing.Font("GulimChe",12f);
-		private static System.Drawing.StringFormat PrintDocument1_PrintPage_1_fmt=new System.Drawing.StringFormat(System.Drawing.StringFormatFlags.LineLimit);
+		private static System.Drawing.Font cufntB=new System.Drawing.Font("GulimChe",12f,System.Drawing.FontStyle.Bold);
+		private static System.Drawing.Font adfont=new System.Drawing.Font("GulimChe",14f,System.Drawing.FontStyle.Regular);
+		private static System.Drawing.Font titlefont=new System.Drawing.Font("GulimChe",14f,System.Drawing.FontStyle.Bold);
+		private static System.Drawing.Font titleheadfont=new System.Drawing.Font("Tw Cen MT",14f,System.Drawing.FontStyle.Bold);
+		private static System.Drawing.Font cufnt=new System.Drawing.Font("GulimChe",12f);
+		private static System.Drawing.StringFormat fmt=new System.Drawing.StringFormat(System.Drawing.StringFormatFlags.LineLimit);
 		private static System.Drawing.Font menuFont=new System.Drawing.Font("GulimChe",14f,System.Drawing.FontStyle.Regular);
 		private static System.Drawing.Font CmenuFont=new System.Drawing.Font("GulimChe",14f,System.Drawing.FontStyle.Regular);
 		private static System.Drawing.Font menuattribFont=new System.Drawing.Font("GulimChe",12f,System.Drawing.FontStyle.Italic);
 
 		private void setPrintFont()
 		{
-			PrintDocument1_PrintPage_1_cufntB.Dispose();
-			PrintDocument1_PrintPage_1_adfont.Dispose();
-			PrintDocument1_PrintPage_1_titlefont.Dispose();
-			PrintDocument1_PrintPage_1_titleheadfont.Dispose();
-			PrintDocument1_PrintPage_1_cufnt.Dispose();
+			cufntB.Dispose();
+			adfont.Dispose();
+			titlefont.Dispose();
+			titleheadfont.Dispose();
+			cufnt.Dispose();
 
-			PrintDocument1_PrintPage_1_cufntB=new System.Drawing.Font("GulimChe",CNN.PrintFontSize -2,System.Drawing.FontStyle.Bold);
-			PrintDocument1_PrintPage_1_adfont=new System.Drawing.Font("GulimChe",CNN.PrintFontSize,System.Drawing.FontStyle.Regular);
-			PrintDocument1_PrintPage_1_titlefont=new System.Drawing.Font("GulimChe",CNN.PrintFontSize,System.Drawing.FontStyle.Bold);
-			PrintDocument1_PrintPage_1_titleheadfont=new System.Drawing.Font("Tw Cen MT",CNN.PrintFontSize,System.Drawing.FontStyle.Bold);
-			PrintDocument1_PrintPage_1_cufnt=new System.Drawing.Font("GulimChe",CNN.PrintFontSize -2 );
+			cufntB=new System.Drawing.Font("GulimChe",CNN.PrintFontSize -2,System.Drawing.FontStyle.Bold);
+			adfont=new System.Drawing.Font("GulimChe",CNN.PrintFontSize,System.Drawing.FontStyle.Regular);
+			titlefont=new System.Drawing.Font("GulimChe",CNN.PrintFontSize,System.Drawing.FontStyle.Bold);
+			titleheadfont=new System.Drawing.Font("Tw Cen MT",CNN.PrintFontSize,System.Drawing.FontStyle.Bold);
+			cufnt=new System.Drawing.Font("GulimChe",CNN.PrintFontSize -2 );
 		}
 
 
