@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Data;
 using MySql.Data.MySqlClient;
 using System.Drawing.Printing;
-using System.Xml;
 
 namespace prisatra
 {
@@ -101,7 +100,7 @@ namespace prisatra
 			// the group box. For example, a height of 571 with 18 staff gives 571/6 - 10 = 85 px.
 			int height=95;
 			if (dv.Count>15)
-				height=Convert.ToInt32(gbEmployee.Height / ((dv.Count + 2) / 3))-10;
+				height=gbEmployee.Height / ((dv.Count + 2) / 3)-10;
 
 
 			DataRowView row = dv[i];
@@ -151,8 +150,6 @@ namespace prisatra
 			
 			DataView allstaff = new DataView(CNN.emdatatable, "role=2 and enddate is null", "Fname", DataViewRowState.CurrentRows);
 
-			int index = 0;
-			
 			// This replaces the filter given to the DataView constructor, so the caller's string
 			// alone decides which staff appear.
 			allstaff.RowFilter = filter;
@@ -160,7 +157,7 @@ namespace prisatra
 			int zeroindex=-1;
 			int count=0;
 			//先找0
-			for(int i=index;i<=allstaff.Count-1;i++)
+			for(int i=0;i<=allstaff.Count-1;i++)
 			{
 				DataRowView row=allstaff[i];
 				int staid=Convert.ToInt32(row["staffID"]);
@@ -174,7 +171,7 @@ namespace prisatra
 				}
 			}
 
-			for(int i=index;i<=allstaff.Count-1;i++)
+			for(int i=0;i<=allstaff.Count-1;i++)
 			{
 				if(zeroindex==i)
 					continue;
@@ -229,12 +226,7 @@ namespace prisatra
 
 		private string staffFilter() 
 		{
-		
-			string a;
-
-			a = " role=2 and enddate is null";
-
-			return a;
+			return " role=2 and enddate is null";
 		}
 
 		private void btClose_Click(object sender, System.EventArgs e)
@@ -282,7 +274,7 @@ namespace prisatra
 
 		protected void initdatabase()
 		{
-			IDbConnection conn= CNN.InitDB(""+CNN.connStr+"");
+			IDbConnection conn= CNN.InitDB(CNN.connStr);
 			string sqlstr = "SELECT *  FROM cedeliveryassign   where " + filter() + " order by  TodaysID, OrderID";
 			this.orderTable=CNN.TableFill(conn ,sqlstr,null);
 			// OrderID is set as the key so each order appears only once in the in-memory table.
@@ -302,9 +294,9 @@ namespace prisatra
 			// Columns are the panel width less 14 px of margin, divided by 138. Leftover space is
 			// shared as gaps. For example, width 560 gives 546/138 = 3 columns and a gap of
 			// (546-414)/3 = 44 px.
-			int widthcount = Convert.ToInt32((PalOrderList.Width - 14) / btWidth);
-			int dis=Convert.ToInt32((PalOrderList.Width-14- btWidth * widthcount) / widthcount);
-			int btHeight=Convert.ToInt32((PalOrderList.Height-20)/3);
+			int widthcount = (PalOrderList.Width - 14) / btWidth;
+			int dis=(PalOrderList.Width-14- btWidth * widthcount) / widthcount;
+			int btHeight=(PalOrderList.Height-20)/3;
 
 			// There are always three rows, so a page holds 3 × columns orders. For example, with 3
 			// columns, page 2 covers indexes 9 to 17.
@@ -363,7 +355,6 @@ namespace prisatra
 				string str = strtime + "[" + TodayID + "] " + string.Format("{0:$0.00}", Amount) + "\r\n" + payment + "\r\n" + address+waiterName;
 				if(CNN.DeliveryAssignNoListAmount==true) {str = strtime + "[" + TodayID + "] " + payment + "\r\n" + address+waiterName;}
 
-				payment=string.Empty;
 				Button mybuton = new Button();
 				// The button name carries the OrderID, and AssignOrder_click parses it back with
 				// int.Parse.
@@ -399,9 +390,9 @@ namespace prisatra
 
 
 			int btWidth=138;
-			int widthcount = Convert.ToInt32((PalOrderList2.Width - 14) / btWidth);
-			int dis=Convert.ToInt32((PalOrderList2.Width-14- btWidth * widthcount) / widthcount);
-			int btHeight=Convert.ToInt32((PalOrderList2.Height-20)/3);
+			int widthcount = (PalOrderList2.Width - 14) / btWidth;
+			int dis=(PalOrderList2.Width-14- btWidth * widthcount) / widthcount;
+			int btHeight=(PalOrderList2.Height-20)/3;
 
 			int TotalPerPage=widthcount*3;
 
@@ -455,7 +446,6 @@ namespace prisatra
 				string str = strtime + "[" + TodayID + "] " + string.Format("{0:$0.00}", Amount) + "\r\n" + payment + "\r\n" + address+waiterName;
 				if(CNN.DeliveryAssignNoListAmount==true) {str = strtime+ "[" + TodayID + "] "+ payment + "\r\n" + address+waiterName;}
 
-				payment=string.Empty;
 				Button mybuton = new Button();
 				mybuton.Name = OrderID.ToString();
 				mybuton.Text= str;
@@ -694,14 +684,13 @@ namespace prisatra
 			g.PageUnit=System.Drawing.GraphicsUnit.Point;
 			float ypos=15;
 			string prnstr=string.Empty;
-			XmlDocument xmlDoc = new XmlDocument();
 
 			string[] str = new string[listBox1.Items.Count];
 			listBox1.Items.CopyTo(str,0);
 
 			for (int i1 = 0; i1 < str.Length; i1++)
 			{
-				prnstr = str[i1].ToString();
+				prnstr = str[i1];
 
 				// Blank items are not printed and take no vertical space.
 				if (prnstr.Trim().Length > 0)
