@@ -141,14 +141,13 @@ namespace prisatra
 
         private void button5_Click(object sender, EventArgs e)
         {
-            string s = categories;
             string[] array;
-            string section, item, price, rorder, prefix, cuisine, cnname, shortname_cn, shortname_en, hot, active, desc;
+            string section, item, price, rorder, prefix, url, cnname, shortname_cn, shortname_en, hot, active, desc;
             // The section sent to AddMenu is the first space-separated word of the categories
             // string, not the section field, which this local hides. For "Soup Hot" it sends
             // "Soup". An empty categories string still yields one empty element, so array[0] does
             // not throw.
-            array = s.Split(' ');
+            array = categories.Split(' ');
             section = array[0];
             // Text fields swap a raw ampersand for the full-width ＆ and an apostrophe for ’, so
             // neither reaches AddMenu. Price and sort order are only trimmed.
@@ -156,8 +155,8 @@ namespace prisatra
             price = textBox8.Text.Trim();
             rorder = textBox9.Text.Trim();
             prefix = textBox2.Text.Trim().Replace("&", "＆").Replace("'", "’");
-            cuisine = textBox12.Text.Trim().Replace("&", "＆").Replace("'", "’"); ;
-            cnname = textBox11.Text.Trim().Replace("&", "＆").Replace("'", "’"); ;
+            url = textBox12.Text.Trim().Replace("&", "＆").Replace("'", "’");
+            cnname = textBox11.Text.Trim().Replace("&", "＆").Replace("'", "’");
             shortname_cn = textBox10.Text.Trim().Replace("&", "＆").Replace("'", "’");
             shortname_en = textBox5.Text.Trim().Replace("&", "＆").Replace("'", "’");
             desc = textBox13.Text.Trim().Replace("&", "＆").Replace("'", "’");
@@ -173,11 +172,11 @@ namespace prisatra
             if (CNN.IsPrintLabel)
             {
                 // AddMenu takes the sort order before the price, unlike the form's field order.
-                result = CNN.AddMenu(section, item, rorder, price, prefix, cuisine, cnname, shortname_cn, shortname_en, hot, active, desc, prtLabel);
+                result = CNN.AddMenu(section, item, rorder, price, prefix, url, cnname, shortname_cn, shortname_en, hot, active, desc, prtLabel);
             }
             else
             {
-                result = CNN.AddMenu(section, item, rorder, price, prefix, cuisine, cnname, shortname_cn, shortname_en, hot, active, desc);
+                result = CNN.AddMenu(section, item, rorder, price, prefix, url, cnname, shortname_cn, shortname_en, hot, active, desc);
             }
             // Any result other than "0", including an empty string, is reported as success.
             if (result != "0")
@@ -185,7 +184,7 @@ namespace prisatra
                 lbMessage.Text = CNN.ChineseLanguage ? "加菜成功!" : "Add Sucess!";
             }
             else
-                lbMessage.Text = CNN.ChineseLanguage ? "加菜失败!" : "Add Fail!"; ;
+                lbMessage.Text = CNN.ChineseLanguage ? "加菜失败!" : "Add Fail!";
 
 
         }
