@@ -1200,7 +1200,7 @@ namespace prisatra
         {
             DataTable dt = new DataTable();
 
-            MySqlConnection mdyConn = (MySqlConnection)conn;
+            MySqlConnection mySqlConn = (MySqlConnection)conn;
 
             MySqlDataAdapter sqlDA = new MySqlDataAdapter();
 
@@ -1209,7 +1209,7 @@ namespace prisatra
 
             try
             {
-                sqlDA.SelectCommand = new MySqlCommand(cmd, mdyConn);
+                sqlDA.SelectCommand = new MySqlCommand(cmd, mySqlConn);
 
                 if (trans != null)
                 {
@@ -1228,9 +1228,9 @@ namespace prisatra
 
         public static int UpdateDB(IDbConnection conn, string cmd, IDbTransaction trans)
         {
-            MySqlConnection mdyConn = (MySqlConnection)conn;
+            MySqlConnection mySqlConn = (MySqlConnection)conn;
 
-            MySqlCommand sqlDC = new MySqlCommand(cmd, mdyConn);
+            MySqlCommand sqlDC = new MySqlCommand(cmd, mySqlConn);
 
             if (trans != null)
             {
@@ -1777,9 +1777,7 @@ namespace prisatra
 
                 if (datalast.Length > 0)
                 {
-                    XmlDocument myxml = new XmlDocument();
-
-                    myxml = XmlClass.getXmlDoc(datalast.Trim());
+                    XmlDocument myxml = XmlClass.getXmlDoc(datalast.Trim());
 
                     order = XmlClass.getNodeValue("orderid", myxml);
 
@@ -1826,9 +1824,7 @@ namespace prisatra
 
                     if (data.Length > 0)
                     {
-                        XmlDocument myxml = new XmlDocument();
-
-                        myxml = XmlClass.getXmlDoc(data.Trim());
+                        XmlDocument myxml = XmlClass.getXmlDoc(data.Trim());
 
                         ShowName = XmlClass.getNodeValue("name", myxml);
 
@@ -1936,9 +1932,7 @@ namespace prisatra
 
                 if (pd.Length > 0)
                 {
-                    XmlDocument myxml = new XmlDocument();
-
-                    myxml = XmlClass.getXmlDoc(pd.Trim());
+                    XmlDocument myxml = XmlClass.getXmlDoc(pd.Trim());
 
                     order = XmlClass.getNodeValue("orderid", myxml);
 
@@ -1990,9 +1984,7 @@ namespace prisatra
 
                 if (ro.Length > 0)
                 {
-                    XmlDocument myxml = new XmlDocument();
-
-                    myxml = XmlClass.getXmlDoc(ro.Trim());
+                    XmlDocument myxml = XmlClass.getXmlDoc(ro.Trim());
 
                     order = XmlClass.getNodeValue("orderid", myxml);
 
@@ -2539,28 +2531,28 @@ namespace prisatra
             {
                 byte[] postData = System.Text.Encoding.ASCII.GetBytes(data);
 
-                HttpWebRequest conn = (HttpWebRequest)WebRequest.Create(url);
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
 
-                conn.Method = "POST";
-                conn.ContentType = "application/x-www-form-urlencoded";
-                conn.ContentLength = postData.Length;
+                request.Method = "POST";
+                request.ContentType = "application/x-www-form-urlencoded";
+                request.ContentLength = postData.Length;
 
-                Stream outStream = conn.GetRequestStream();
+                Stream outStream = request.GetRequestStream();
                 outStream.Write(postData, 0, postData.Length);
                 outStream.Close();
 
-                HttpWebResponse serverConn = (HttpWebResponse)conn.GetResponse();
+                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
 
-                Console.WriteLine(serverConn.StatusCode);
-                Console.WriteLine(serverConn.Server);
+                Console.WriteLine(response.StatusCode);
+                Console.WriteLine(response.Server);
 
-                Stream inStream = serverConn.GetResponseStream();
+                Stream inStream = response.GetResponseStream();
 
                 StreamReader inStreamReader = new StreamReader(inStream);
                 pageinfo = inStreamReader.ReadToEnd();
 
                 inStreamReader.Close();
-                serverConn.Close();
+                response.Close();
             }
             catch (Exception ee)
             {
